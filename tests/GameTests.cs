@@ -102,9 +102,9 @@ public class GameTests
         Assert.Equal(0.5f, mite.GetComponent<MeshRenderer>().material.colors["_Color"].b);
         z = mite.transform.position.z;
         Program.Play("250");
-        At(mite.gameObject, 0, z);
         Assert.False(mite.isFrozen);
-        Assert.Equal(1, mite.damageTicks);
+        Assert.Equal(6, mite.damageTicks);
+        Assert.True(mite.transform.position.z < z);
     }
 
     [Fact]

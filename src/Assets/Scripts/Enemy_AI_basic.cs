@@ -59,6 +59,7 @@ public class Enemy_AI_basic : MonoBehaviour {
                 if (damageTicks > 1f)
                 {
                     damageTicks -= 1;
+                    lastHit = Time.time;
                 }
             }
             targetDistance = Vector3.Distance(target.position, transform.position);
@@ -72,7 +73,6 @@ public class Enemy_AI_basic : MonoBehaviour {
             {
                 isFrozen = true;
                 damageTicks = maxDamageTicks;
-                enemyMoveSpeed = 0f;
                 enemyMoveSpeedCurr = 0f;
             } else
             {
