@@ -55,6 +55,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
+
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     }

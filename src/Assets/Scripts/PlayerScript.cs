@@ -159,7 +159,7 @@ public class PlayerScript: MonoBehaviour
 
             //Take Arc Tan of Left Stick X and Y axis value and convert from Radians to
             //Degrees then feed into the rotation variable
-            float rotation = Mathf.Atan2(zFire, xFire) * 57.29578f;
+            float rotation = Mathf.Atan2(zFire, xFire) * Mathf.Rad2Deg;
 
             //Rotate player in Y axis
             transform.rotation = Quaternion.Euler(-90, rotation, 0);
