@@ -15,8 +15,7 @@ public class Boundary : MonoBehaviour
     {
         if (playerPos != null)
         {
-            Vector3 temp = new Vector3(playerPos.transform.position.x, playerPos.transform.position.y, playerPos.transform.position.z);
-            transform.position = temp;
+            transform.position = new Vector3(playerPos.transform.position.x, playerPos.transform.position.y, playerPos.transform.position.z);
         }
     }
 

@@ -16,8 +16,7 @@ public class CameraMovement : MonoBehaviour
     {
         if (playerPos != null)
         {
-            Vector3 temp = new Vector3(playerPos.transform.position.x, cameraHeight, playerPos.transform.position.z);
-            transform.position = temp;
+            transform.position = new Vector3(playerPos.transform.position.x, cameraHeight, playerPos.transform.position.z);
         }
     }
 }
