@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job, each on the example's scene, played through its input lines.
+// One test for each thing the game does, each on the example's scene, played through its input lines.
 public class GameTests
 {
     readonly GameObject joe;
